@@ -48,6 +48,18 @@ public class Const : MonoBehaviour {
   public static int GUN_SNIPERRIFLE = 5;
 
   /// <summary>
+  /// A case's id is the id of the gun inside it. The prefs keys below are followed by a case id.
+  /// </summary>
+  public static int CASE_ID_SHOTGUN = GUN_SHOTGUN;
+  public static int CASE_ID_SNIPERRIFLE = GUN_SNIPERRIFLE;
+  public static string PREFS_CASE_OPENED = "CASE_OPENED_";
+  public static string PREFS_CASE_UNLOCKED = "CASE_UNLOCKED_";
+
+  // Random/standard part of a record's key.
+  public static string RANDOM = "RANDOM";
+  public static string STANDARD = "STANDARD";
+
+  /// <summary>
   /// Picks one name at random and plays the audio object with that name; the array must not be
   /// empty.
   /// </summary>

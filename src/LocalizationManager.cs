@@ -78,6 +78,7 @@ public class LocalizationManager
 				// file.
 				localizedText.Add(loadedData.items[i].key, loadedData.items[i].value);
 			}
+			isReady = true;
 
 		}
 

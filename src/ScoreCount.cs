@@ -141,7 +141,7 @@ public class ScoreCount : MonoBehaviour
         // next round.
         if (!resultSpawnerCreated)
         {
-            if (GameOptions.gameModeID==GameOptions.GAME_MODE_MAX_SHOOTING)
+            if (GameOptions.gameModeID==GameOptions.GAME_MODE_SHOOT_ALL)
             {
                 GameObject auxResultSpawner = GameObject.Find(OBJ_RESULT_SPAWNER_POINT);
                 congratulationsMode1 = (GameObject)(Resources.Load(OBJ_BOARD_RESULT_M1));
@@ -149,7 +149,7 @@ public class ScoreCount : MonoBehaviour
 
                 resultSpawnerCreated = true;
             }
-            else if (GameOptions.gameModeID == GameOptions.GAME_MODE_MAX_SHIELDS)
+            else if (GameOptions.gameModeID == GameOptions.GAME_MODE_TIME_CHALLENGE)
             {
                 // timesUp picks the board: the shield-target board when the round ended before
                 // time ran out, otherwise the consolation board.
@@ -203,7 +203,7 @@ public class ScoreCount : MonoBehaviour
     {
         switch (GameOptions.gameModeID)
         {
-            case GameOptions.GAME_MODE_MAX_SHIELDS:
+            case GameOptions.GAME_MODE_TIME_CHALLENGE:
                 {
                     // A stored record of 0 means none yet, so the first result always counts, even
                     // a score of 0.
@@ -233,7 +233,7 @@ public class ScoreCount : MonoBehaviour
     {
         switch (GameOptions.gameModeID)
         {
-            case GameOptions.GAME_MODE_MAX_SHOOTING:
+            case GameOptions.GAME_MODE_SHOOT_ALL:
                 // A lower time is better in this mode. A record of 0 is treated as unset.
                 if (scoreTime < scoreTimeRecord || scoreTimeRecord == 0)
                 { 
@@ -242,7 +242,7 @@ public class ScoreCount : MonoBehaviour
                     ShowScoreTimeRecord();
                 }
                 break;
-            case GameOptions.GAME_MODE_MAX_SHIELDS:
+            case GameOptions.GAME_MODE_TIME_CHALLENGE:
                 // Stores the time left rather than the time used. For example, a 30 s level with
                 // scoreTime 8 stores 22.
                 float timeToDifferentiate = GameOptions.LEVEL_TIME[GameOptions.gameLevel][GameOptions.gameModeID] - scoreTime;
@@ -263,13 +263,13 @@ public class ScoreCount : MonoBehaviour
     {
         // The two text objects swap roles by mode. SetTimeTXT uses the opposite mapping, so each
         // value lands on the other field.
-        GameObject.Find( GameOptions.gameModeID == GameOptions.GAME_MODE_MAX_SHOOTING?"ScoreTXT":"TimeTXT").GetComponent<TextMesh>().text = txt;
+        GameObject.Find( GameOptions.gameModeID == GameOptions.GAME_MODE_SHOOT_ALL?"ScoreTXT":"TimeTXT").GetComponent<TextMesh>().text = txt;
     }
 
     public static void
         SetTimeTXT(string txt)
     {
-        GameObject.Find(GameOptions.gameModeID == GameOptions.GAME_MODE_MAX_SHOOTING ? "TimeTXT" : "ScoreTXT").GetComponent<TextMesh>().text = txt;
+        GameObject.Find(GameOptions.gameModeID == GameOptions.GAME_MODE_SHOOT_ALL ? "TimeTXT" : "ScoreTXT").GetComponent<TextMesh>().text = txt;
     }
 
 
@@ -300,7 +300,7 @@ public class ScoreCount : MonoBehaviour
     {
         switch (GameOptions.gameModeID)
         {
-            case GameOptions.GAME_MODE_MAX_SHOOTING:
+            case GameOptions.GAME_MODE_SHOOT_ALL:
                 // A lower shot count is better here, and the record is shown at once. The shields
                 // mode keeps the higher count and stores it without showing it.
                 if (scoreBullets < scoreBulletsRecord || scoreBulletsRecord == 0)
@@ -310,7 +310,7 @@ public class ScoreCount : MonoBehaviour
                     ShowScoreBulletsRecord();
                 }
                 break;
-            case GameOptions.GAME_MODE_MAX_SHIELDS:
+            case GameOptions.GAME_MODE_TIME_CHALLENGE:
                 if (scoreBullets > scoreBulletsRecord || scoreBulletsRecord == 0)
                 {
                     scoreBulletsRecord = scoreBullets;
@@ -373,12 +373,12 @@ public class ScoreCount : MonoBehaviour
 
         switch (GameOptions.gameModeID)
         {
-            case GameOptions.GAME_MODE_MAX_SHOOTING:
+            case GameOptions.GAME_MODE_SHOOT_ALL:
                 {
                     ShowScoreBulletsRecord();
                     break;
                 }
-            case GameOptions.GAME_MODE_MAX_SHIELDS:
+            case GameOptions.GAME_MODE_TIME_CHALLENGE:
                 {
 
                     ShowScoreShieldsRecord();
@@ -437,7 +437,7 @@ public class ScoreCount : MonoBehaviour
 
         // Unlock thresholds always read level 1 records, whatever level is playing, and both lack
         // the scene suffix only if called before Start.
-        float time_record = PlayerPrefs.GetFloat(_SCORE_NAME(SCORE_TIME_RECORD, false, GameOptions.GAME_MODE_MAX_SHIELDS, GameOptions.GAME_LEVEL_1_ORIGINAL));
+        float time_record = PlayerPrefs.GetFloat(_SCORE_NAME(SCORE_TIME_RECORD, false, GameOptions.GAME_MODE_TIME_CHALLENGE, GameOptions.GAME_LEVEL_1_ORIGINAL));
         // The shotgun unlocks with a level 1 time record above 0 and under 15, or if it was
         // already opened. A 0 record means unset.
         if ((time_record < 15 && time_record>0) || PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + Const.CASE_ID_SHOTGUN) == 1)
@@ -463,7 +463,7 @@ public class ScoreCount : MonoBehaviour
         }
 
         Debug.Log("1. Score Time = " + scoreTime);
-        int bullets_record = PlayerPrefs.GetInt(_SCORE_NAME(SCORE_BULLETS_RECORD, false, GameOptions.GAME_MODE_MAX_SHOOTING, GameOptions.GAME_LEVEL_1_ORIGINAL));
+        int bullets_record = PlayerPrefs.GetInt(_SCORE_NAME(SCORE_BULLETS_RECORD, false, GameOptions.GAME_MODE_SHOOT_ALL, GameOptions.GAME_LEVEL_1_ORIGINAL));
         // The sniper rifle unlocks with a level 1 shot record from 1 to 15 inclusive, or if
         // already opened.
         if ((bullets_record <= 15 && bullets_record > 0) || PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + Const.CASE_ID_SNIPERRIFLE) == 1)

@@ -18,6 +18,7 @@ public class Walker : MonoBehaviour {
         moveDirection *= velocity * Time.deltaTime;
         // Zeroing y after the camera transform keeps motion horizontal when the camera is pitched.
         moveDirection.y = 0;
+        transform.position += moveDirection;
 
     }
 }
