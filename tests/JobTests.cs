@@ -16,6 +16,8 @@ public class JobTests : GameTest {
 	public void MenuStartsInTheSystemLanguageAndOpensSetupOnTheFirstLaunchOnly (string culture, string code, string arcade, string challenge) {
 		CultureInfo before = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo (culture);
+		GvrViewer.Create ();
+		GvrViewer.Instance.VRModeEnabled = true;
 		try {
 			Host.Start ();
 		} finally {

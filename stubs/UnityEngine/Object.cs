@@ -234,7 +234,6 @@ namespace UnityEngine {
 
 		public Vector3 lossyScale { get { return parent is null ? localScale : Vector3.Scale (parent.lossyScale, localScale); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public int childCount { get { return children.Count; } }
 
