@@ -51,7 +51,7 @@ namespace UnityEngine {
 			}
 			invokes.RemoveAll (i => !i.script);
 			foreach (Invoke i in invokes.ToArray ()) {
-				if (time >= i.next && i.script) {
+				if (time >= i.next) {
 					i.next += i.rate;
 					Call (i.script, i.method);
 				}
