@@ -27,6 +27,7 @@ public abstract class GameTest : IDisposable {
 		Console.SetOut (console);
 		Environment.SetEnvironmentVariable ("GALLERY_IMAGE", null);
 		Input.SetAxis ("Vertical", 0);
+		File.Delete (Environment.GetEnvironmentVariable ("PLAYERPREFS_FILE"));
 	}
 
 	/// <summary>A new launch with the same PlayerPrefs: statics back to their first values, then the menu.</summary>
