@@ -199,15 +199,17 @@ public class GameOptions : MonoBehaviour
     }
     public void HardMode() {
 
-        // LoadScene completes on the next frame, so gameLevel set on the following line is in
-        // place when the new scene starts.
+        // LoadScene completes on the next frame, so gameLevel and the clock set on the following
+        // lines are in place when the new scene starts.
         SceneManager.LoadScene("Hard");
         gameLevel = GAME_LEVEL_HARD_MODE;
+        ButtonPress.timeCounter = LEVEL_TIME[gameLevel][gameModeID];
     }
     public void EasyMode() { //Normal mode 
         
         SceneManager.LoadScene("Strzelnica");
         gameLevel = GAME_LEVEL_1_ORIGINAL;
+        ButtonPress.timeCounter = LEVEL_TIME[gameLevel][gameModeID];
     }
 
     /// <summary>
@@ -231,8 +233,8 @@ public class GameOptions : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses whatever gameLevel holds when called. HardMode and EasyMode set the level later without
-    /// calling this.
+    /// Uses whatever gameLevel holds when called. HardMode and EasyMode set the level later and set
+    /// the clock again for it.
     /// </summary>
     private void ResetSetup() {
         ButtonPress.timeCounter = LEVEL_TIME[gameLevel][gameModeID];

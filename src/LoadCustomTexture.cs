@@ -28,7 +28,7 @@ public class LoadCustomTexture : MonoBehaviour
                     // The scene needs an object named ResultSpawnerPoint, or Find returns null and
                     // this throws.
                     Instantiate(warning, GameObject.Find("ResultSpawnerPoint").transform.position,
-                        new Quaternion(0, 0, 0, 0));
+                        Quaternion.identity);
                 }
                 // Loaded downscaled so neither side exceeds maxSize, here 1024 pixels.
                 image = NativeGallery.LoadImageAtPath(path, maxSize, true, true, false);

@@ -79,6 +79,7 @@ public class RaiseUp : MonoBehaviour {
         }
         canHit = true;
         allHit = false;
+        numberOfObjectsShot = 0;
         isActive = true;
         isRaised = false;
         SetDelayTime();

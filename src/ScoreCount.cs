@@ -311,6 +311,7 @@ public class ScoreCount : MonoBehaviour
                 }
                 break;
             case GameOptions.GAME_MODE_TIME_CHALLENGE:
+                scoreBulletsRecord = PlayerPrefs.GetInt(_SCORE_BULLETS_RECORD());
                 if (scoreBullets > scoreBulletsRecord || scoreBulletsRecord == 0)
                 {
                     scoreBulletsRecord = scoreBullets;

@@ -52,6 +52,8 @@ public class Shoot : MonoBehaviour
         // frames, one volley per 0.1 s tick.
         InvokeRepeating("ShootBullet", 0f, 0.1f);
         audioReload = GetComponent<AudioSource>();
+        // The weapon id outlives the scene, so the gun sound is taken now as well as on a switch.
+        SetupGun();
     }
 
     // Update is called once per frame
@@ -110,7 +112,7 @@ public class Shoot : MonoBehaviour
             {
                 // Handlers are tried in this order and only the first match runs, so a collider
                 // with several of these components only triggers the earliest one.
-                CaseOpener caseOp = hit.collider.transform.parent.GetComponent<CaseOpener>();
+                CaseOpener caseOp = hit.collider.transform.parent ? hit.collider.transform.parent.GetComponent<CaseOpener>() : null;
                 if (caseOp != null)
                 {
                     caseOp.OpenCase(true);
@@ -309,7 +311,7 @@ public class Shoot : MonoBehaviour
                         if (ButtonPress.timeIsRunning)
                         {
                             missedShot++;
-                            if (missedShot == necessaryMissedShots)
+                            if (missedShot >= necessaryMissedShots)
                             {
                                 Const.randomAudio(new string[] { Const.AUDIO_MISSEDSHOT1, Const.AUDIO_MISSEDSHOT2, Const.AUDIO_MISSEDSHOT3, Const.AUDIO_MISSEDSHOT4, Const.AUDIO_MISSEDSHOT5, Const.AUDIO_MISSEDSHOT6, Const.AUDIO_MISSEDSHOT7, Const.AUDIO_MISSEDSHOT8 }, false);
                                 counterMissedShots++;

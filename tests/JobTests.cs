@@ -89,7 +89,7 @@ public class JobTests : GameTest {
 		Run ("shoot MenuButton");
 		Assert.Equal ("GameOptions", Scene ());
 		Run ("click HardMode", "wait 0.6");
-		Assert.Equal (("Hard", 2), (Scene (), GameOptions.gameLevel));
+		Assert.Equal (("Hard", 2, 60f), (Scene (), GameOptions.gameLevel, ButtonPress.timeCounter));
 		Run ("shoot MenuButton", "click Terrorist", "wait 0.6");
 		Assert.Equal (("Strzelnica", 3, 3), (Scene (), GameOptions.gameLevel, GameOptions.gameModeID));
 		Run ("shoot MenuButton", "click OpenURL https://example.org", "click Change Hard", "wait 0.6");
@@ -154,6 +154,15 @@ public class JobTests : GameTest {
 		Run ("wait 1");
 		Assert.Equal ("0", Text ("CooldownTXT"));
 		Assert.Single (Array.FindAll (UnityEngine.Object.FindObjectsOfType<AudioSource> (), a => a.isPlaying && a.gameObject.name.StartsWith ("MissedShot")));
+		// A collider at the scene root, with no parent.
+		GameObject crate = new GameObject ("Crate");
+		crate.AddComponent<Collider> ();
+		crate.transform.position = new Vector3 (0, 3, 0);
+		Run ("shoot Crate");
+		Assert.Equal ("6", Text ("ScoreBulletsTXT"));
+		// The gun taken before the range loads again fires before any switch.
+		Run ("shoot MenuButton", "click EasyMode", "wait 0.6", "shoot StartButton", "shoot Ground");
+		Assert.Equal ("1", Text ("ScoreBulletsTXT"));
 	}
 
 	[Fact]
@@ -244,6 +253,10 @@ public class JobTests : GameTest {
 		Assert.False (ScoreCount.gameOver);
 		Run ("shoot Target2", "shoot Target3");
 		Assert.True (ScoreCount.gameOver);
+		// A new round counts each shield's pieces from none.
+		shield.numberOfObjects = 2;
+		Run ("shoot StartButton", "shoot Target1", "shoot StartButton", "shoot Target1");
+		Assert.Equal (0, ScoreCount.scoreShields);
 	}
 
 	[Fact]
