@@ -16,13 +16,13 @@ public class CongratulationsSpawner : MonoBehaviour {
 			// The share object is placed at the result spawner point, so that point must exist in
 			// the scene when sharing.
 			Instantiate(share, sharePlace.transform.position, sharePlace.transform.rotation);
-			if(GameOptions.gameModeID == 1){
+			if(GameOptions.gameModeID == GameOptions.GAME_MODE_SHOOT_ALL){
 				// Mode 1 boards are always spawned as clones, so they are found by their name plus
 				// the clone suffix.
 				Destroy(GameObject.Find(ScoreCount.OBJ_BOARD_RESULT_M1 + ScoreCount.OBJ__CLONE));
 				return;
 			}
-			if(GameOptions.gameModeID == 2 && !ScoreCount.timesUp){
+			if(GameOptions.gameModeID == GameOptions.GAME_MODE_TIME_CHALLENGE && !ScoreCount.timesUp){
 				Destroy(GameObject.Find(ScoreCount.OBJ_BOARD_RESULT_M2 + ScoreCount.OBJ__CLONE));
 				return;
 			}
@@ -38,14 +38,14 @@ public class CongratulationsSpawner : MonoBehaviour {
 		GameObject scoreTimeTXT = GameObject.Find("BoardTimeTXT");
 		GameObject scoreShieldsTXT = GameObject.Find("BoardShieldsTXT");
 		// Mode 1 shows the elapsed time, while the mode 2 win board shows the time remaining.
-		if (GameOptions.gameModeID == 1) {
+		if (GameOptions.gameModeID == GameOptions.GAME_MODE_SHOOT_ALL) {
 			scoreBulletsTXT.GetComponent<TextMesh>().text = "" + ScoreCount.scoreBullets;
 			scoreTimeTXT.gameObject.GetComponent<TextMesh>().text = ScoreCount.timeSTR(ScoreCount.scoreTime);
 			if (LocalizationManager.ACTIVE_LANG == "cn") {
 				scoreBulletsTXT.transform.localPosition = LocalizationManager.cnArcadeWinBulletsPosition;
 				scoreTimeTXT.transform.localPosition = LocalizationManager.cnArcadeWinTimePosition;
 			}
-		} else if (GameOptions.gameModeID == 2) {
+		} else if (GameOptions.gameModeID == GameOptions.GAME_MODE_TIME_CHALLENGE) {
 			if (!ScoreCount.timesUp) {
 				GameObject.Find ("BoardBulletsTXT").GetComponent<TextMesh> ().text = "" + ScoreCount.scoreBullets;
 				// Remaining time is the level's limit minus time used, e.g. 60 - 42 = 18 seconds.

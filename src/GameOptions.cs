@@ -12,7 +12,7 @@ public class GameOptions : MonoBehaviour
     public static bool vrEnabled = false; //= selected VR
     public static bool gamepadEnabled = false; //selected Gamepad
     public static bool gameRandomEnabled = true; // Random guns and lights
-    public static int gameModeID = 1; // ID of OPENED GAME MODE (arcade / challenge)
+    public static int gameModeID = GAME_MODE_SHOOT_ALL; // ID of OPENED GAME MODE (arcade / challenge)
     public static int gameLevel = 1; // ID of SELECTED Game level (normal / hard) [1/2]
     public static bool setupOpened;       //We want to open setup once only - at first game launch
     public const int GAME_MODE_SHOOT_ALL = 1;

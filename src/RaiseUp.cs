@@ -167,7 +167,7 @@ public class RaiseUp : MonoBehaviour {
         {
             // In time challenge each shield checks the shared clock, clamps it to zero and ends
             // the game.
-            if (GameOptions.gameModeID == 2 && ButtonPress.timeCounter <= 0.0f)
+            if (GameOptions.gameModeID == GameOptions.GAME_MODE_TIME_CHALLENGE && ButtonPress.timeCounter <= 0.0f)
             {
                 ButtonPress.timeCounter = 0f;
                 ScoreCount.timesUp = true;

@@ -183,13 +183,13 @@ public class Shoot : MonoBehaviour
                                                     Debug.Log("1. Shoot WILL SHOOT");
                                                     audioGun.Play();
 
-                                                    // Weapon 1 fires 3 single-ray volleys 0.1 s apart.
-                                                    // Weapon 4 fires one volley of 10 rays. Others fire
-                                                    // one ray.
+                                                    // The rifle fires 3 single-ray volleys 0.1 s apart.
+                                                    // The shotgun fires one volley of 10 rays. Others
+                                                    // fire one ray.
                                                     int shootingCount = 1;
                                                     int raysPerShot = 1;
-                                                    if (weaponID == 1) { shootingCount = 3; raysPerShot = 1; }
-                                                    if (weaponID == 4) { shootingCount = 1; raysPerShot = 10; }
+                                                    if (weaponID == Const.GUN_RIFLE) { shootingCount = 3; raysPerShot = 1; }
+                                                    if (weaponID == Const.GUN_SHOTGUN) { shootingCount = 1; raysPerShot = 10; }
                                                     ShootBullets(shootingCount, raysPerShot);
 
                                                     // Restarts the cooldown at once. ShootBullet resets
@@ -240,7 +240,7 @@ public class Shoot : MonoBehaviour
             for (int i = rayCountPerShot; i > 0; i--)
             {
 
-                if (weaponID == 4)
+                if (weaponID == Const.GUN_SHOTGUN)
                 {
                     if (ButtonPress.timeIsRunning)
                     {
@@ -258,7 +258,7 @@ public class Shoot : MonoBehaviour
                     acc = 0.05f;
 
                 }
-                if (weaponID != 4)
+                if (weaponID != Const.GUN_SHOTGUN)
                 {
                     if (ButtonPress.timeIsRunning)
                     {
@@ -269,12 +269,12 @@ public class Shoot : MonoBehaviour
                     Instantiate(bullet, transform.position, transform.rotation);
 
                     nextShotCounter = 0f;
-                    if (weaponID == 1)
+                    if (weaponID == Const.GUN_RIFLE)
                     {
                         acc = 0.02f;
                         necessaryMissedShots = 12;
                     }
-                    if (weaponID == 5)
+                    if (weaponID == Const.GUN_SNIPERRIFLE)
                     {
                         acc = 0.000f;
                         necessaryMissedShots = 2;
