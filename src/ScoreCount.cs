@@ -290,7 +290,7 @@ public class ScoreCount : MonoBehaviour
         scoreTimeRecord = PlayerPrefs.GetFloat(_SCORE_TIME_RECORD());
         print("SCORE TIMERECORD="+ scoreTimeRecord);
         if (scoreTimeRecord > 0)
-            GameObject.Find("TimeRecordTXT").GetComponent<TextMesh>().text = timeSTR(scoreTimeRecord) + "";
+            GameObject.Find("TimeRecordTXT").GetComponent<TextMesh>().text = timeSTR(scoreTimeRecord);
 
         SetupUnlockedGuns();
     }
@@ -420,19 +420,19 @@ public class ScoreCount : MonoBehaviour
         SetupUnlockedGuns() //playerprefs: exists = 1 :)
     {
 
-        if ((GameObject) GameObject.Find(Const.GUN_CASE_RIFLE)) {
-            CaseOpener impactCC = GameObject.Find(Const.GUN_CASE_RIFLE).GetComponent<CaseOpener>();
-            if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + impactCC.caseID) == 1)
+        if (GameObject.Find(Const.GUN_CASE_RIFLE)) {
+            CaseOpener caseOpener = GameObject.Find(Const.GUN_CASE_RIFLE).GetComponent<CaseOpener>();
+            if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + caseOpener.caseID) == 1)
             {
-                impactCC.OpenCase(false);
+                caseOpener.OpenCase(false);
             }
         }
 
-        if ( (GameObject)GameObject.Find(Const.GUN_CASE_PISTOL)) {
-            CaseOpener impactCC = GameObject.Find(Const.GUN_CASE_PISTOL).GetComponent<CaseOpener>();
-            if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + impactCC.caseID) == 1)
+        if (GameObject.Find(Const.GUN_CASE_PISTOL)) {
+            CaseOpener caseOpener = GameObject.Find(Const.GUN_CASE_PISTOL).GetComponent<CaseOpener>();
+            if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + caseOpener.caseID) == 1)
             {
-                impactCC.OpenCase(false);
+                caseOpener.OpenCase(false);
             }
         }
 
@@ -443,22 +443,22 @@ public class ScoreCount : MonoBehaviour
         // already opened. A 0 record means unset.
         if ((time_record < 15 && time_record>0) || PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + Const.CASE_ID_SHOTGUN) == 1)
         {
-            if ((GameObject)GameObject.Find(Const.GUN_CASE_SHOTGUN)) {
-                CaseOpener impactCC = GameObject.Find(Const.GUN_CASE_SHOTGUN).GetComponent<CaseOpener>(); 
-                impactCC.UnlockCase();
-                if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + impactCC.caseID) == 1)
+            if (GameObject.Find(Const.GUN_CASE_SHOTGUN)) {
+                CaseOpener caseOpener = GameObject.Find(Const.GUN_CASE_SHOTGUN).GetComponent<CaseOpener>(); 
+                caseOpener.UnlockCase();
+                if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + caseOpener.caseID) == 1)
                 {
                     // A scoreTime of 0 means no round has finished, as at scene load or after
                     // reset, so opened cases are reopened only then and not in the middle of
                     // results.
                     if (scoreTime == 0)
                     {
-                        impactCC.OpenCase(false);
+                        caseOpener.OpenCase(false);
                     }
                 }
                 else
                 {
-                    PlayNewGunUnlockedAudio(impactCC.caseID);
+                    PlayNewGunUnlockedAudio(caseOpener.caseID);
                 }
             }
         }
@@ -469,20 +469,20 @@ public class ScoreCount : MonoBehaviour
         // already opened.
         if ((bullets_record <= 15 && bullets_record > 0) || PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + Const.CASE_ID_SNIPERRIFLE) == 1)
         {
-            if ((GameObject)GameObject.Find(Const.GUN_CASE_SNIPER_RIFLE)) {
-                CaseOpener impactCC = GameObject.Find(Const.GUN_CASE_SNIPER_RIFLE).GetComponent<CaseOpener>();
-                impactCC.UnlockCase();
-                if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + impactCC.caseID) == 1)
+            if (GameObject.Find(Const.GUN_CASE_SNIPER_RIFLE)) {
+                CaseOpener caseOpener = GameObject.Find(Const.GUN_CASE_SNIPER_RIFLE).GetComponent<CaseOpener>();
+                caseOpener.UnlockCase();
+                if (PlayerPrefs.GetInt(Const.PREFS_CASE_OPENED + caseOpener.caseID) == 1)
                 {
                     if (scoreTime == 0)
                     {
                         Debug.Log("2. Score Time = " + scoreTime);
-                        impactCC.OpenCase(false);
+                        caseOpener.OpenCase(false);
                     }
                 }
                 else
                 {
-                    PlayNewGunUnlockedAudio(impactCC.caseID);
+                    PlayNewGunUnlockedAudio(caseOpener.caseID);
                 }
             }
         }
