@@ -64,12 +64,12 @@ public class Const : MonoBehaviour {
   /// empty.
   /// </summary>
   public static void randomAudio(string[] audioNames, bool preventAudioOverlay){
-    int a = audioNames.Length;
-    // Random.value can return exactly 1, which would give a, so the next check clamps it to the
+    int count = audioNames.Length;
+    // Random.value can return exactly 1, which would give count, so the next check clamps it to the
     // last index.
-    int randomPoint = (int)Mathf.Floor(a * Random.value);
-    if(randomPoint == a){
-      randomPoint = a-1;
+    int randomPoint = (int)Mathf.Floor(count * Random.value);
+    if(randomPoint == count){
+      randomPoint = count-1;
     }
     string audioName = audioNames[randomPoint];
     // Stops every clip in the set first so the new one does not play over another.

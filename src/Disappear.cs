@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class Disappear : MonoBehaviour {
 	public float time = 5;
-	private float a = 1;
+	private float alpha = 1;
 
 	void Update () {
 		time -= Time.deltaTime;
 		if (time < 0) {
 			// Fades over three seconds after the delay; destroys the parent, so a parent is
 			// required.
-			a -= Time.deltaTime / 3;
+			alpha -= Time.deltaTime / 3;
 			Color color = this.GetComponent<Renderer>().material.color;
-			color.a = a;
+			color.a = alpha;
 			this.GetComponent<Renderer>().material.color = color;
-			if(a < 0)
+			if(alpha < 0)
 				Destroy(this.transform.parent.gameObject);
 		}
 	}

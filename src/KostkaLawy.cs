@@ -12,7 +12,7 @@ public class KostkaLawy : MonoBehaviour {
 	public AudioClip dzwiek;
 	private GameObject player;
     private Vector3 random;
-    private Vector3 random2;
+    private Vector3 offset;
     private float x = 1;
     /// <summary>
     /// Starting below zero plays the idle sound on the first frame out of range.
@@ -26,7 +26,7 @@ public class KostkaLawy : MonoBehaviour {
 		player = GameObject.FindGameObjectWithTag("Player");
 
         random = new Vector3(Random.Range(0, 0.33F), Random.Range(0, 0.33F), Random.Range(0, 0.33F));
-        random2 = random;
+        offset = random;
 	}
 	
 	// Update is called once per frame
@@ -41,26 +41,26 @@ public class KostkaLawy : MonoBehaviour {
 				bullet.GetComponent<Rigidbody> ().AddForce ((player.transform.position - bullet.transform.position).normalized * 1000f);
 			}
 
-            random2 += new Vector3(Random.Range(-0.5F, 0.5F), Random.Range(-0.5F, 0.5F), Random.Range(-0.1F, 0.1F));
+            offset += new Vector3(Random.Range(-0.5F, 0.5F), Random.Range(-0.5F, 0.5F), Random.Range(-0.1F, 0.1F));
             // Scaling by deltaTime every frame shrinks the accumulated jitter before clamping to
             // ±0.1, ±0.5, ±0.1.
-            random2 *= Time.deltaTime;
+            offset *= Time.deltaTime;
 
-            if (random2.x > 0.1F)
-                random2.x = 0.1F;
-            if (random2.y > 0.5F)
-                random2.y = 0.5F;
-            if (random2.z > 0.1F)
-                random2.z = 0.1F;
-            if (random2.x < -0.1F)
-                random2.x = -0.1F;
-            if (random2.y < -0.5F)
-                random2.y = -0.5F;
-            if (random2.z < -0.1F)
-                random2.z = -0.1F;
+            if (offset.x > 0.1F)
+                offset.x = 0.1F;
+            if (offset.y > 0.5F)
+                offset.y = 0.5F;
+            if (offset.z > 0.1F)
+                offset.z = 0.1F;
+            if (offset.x < -0.1F)
+                offset.x = -0.1F;
+            if (offset.y < -0.5F)
+                offset.y = -0.5F;
+            if (offset.z < -0.1F)
+                offset.z = -0.1F;
 
             // Target is one unit from this object toward the player, plus jitter.
-            moveTowards = transform.position + (player.transform.position - transform.position).normalized + random2;
+            moveTowards = transform.position + (player.transform.position - transform.position).normalized + offset;
             oko.transform.position = Vector3.MoveTowards(oko.transform.position, moveTowards, Time.deltaTime * speed);
 			oko.transform.LookAt(player.transform);
 			// LookAt replaces the whole rotation, so the 90° turn is reapplied each time.
@@ -75,9 +75,9 @@ public class KostkaLawy : MonoBehaviour {
 				// Integer overload excludes the max, so the next sound comes after 1 to 5 whole
 				// seconds.
 				timer = Random.Range (1, 6);
-                random2 = new Vector3(Random.Range(-4 * scale, 4 * scale), Random.Range(-1 * scale, 4 * scale), Random.Range(-4 * scale, 4 * scale));
-                moveTowards = transform.position + random2 * 0.75F;
-				oko.transform.LookAt (transform.position + random2);
+                offset = new Vector3(Random.Range(-4 * scale, 4 * scale), Random.Range(-1 * scale, 4 * scale), Random.Range(-4 * scale, 4 * scale));
+                moveTowards = transform.position + offset * 0.75F;
+				oko.transform.LookAt (transform.position + offset);
 				oko.transform.Rotate (0, 90, 0);
 			}
 		}

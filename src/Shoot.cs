@@ -126,10 +126,10 @@ public class Shoot : MonoBehaviour
                     }
                     else
                     {
-                        CongratulationsSpawner shareSP2 = hit.collider.GetComponent<CongratulationsSpawner>();
-                        if (shareSP2 != null)
+                        CongratulationsSpawner congratulationsSP = hit.collider.GetComponent<CongratulationsSpawner>();
+                        if (congratulationsSP != null)
                         {
-                            shareSP2.Share();
+                            congratulationsSP.Share();
                         }
                         else
                         {
