@@ -37,10 +37,11 @@ public class CongratulationsSpawner : MonoBehaviour {
 		GameObject scoreBulletsTXT = GameObject.Find("BoardBulletsTXT");
 		GameObject scoreTimeTXT = GameObject.Find("BoardTimeTXT");
 		GameObject scoreShieldsTXT = GameObject.Find("BoardShieldsTXT");
-		// Mode 1 shows the elapsed time, while the mode 2 win board shows the time remaining.
+		// Both boards show the time used: shoot-all's clock counts it, while the time challenge's
+		// clock counts down, so its win board takes the time left from the level's limit.
 		if (GameOptions.gameModeID == GameOptions.GAME_MODE_SHOOT_ALL) {
 			scoreBulletsTXT.GetComponent<TextMesh>().text = "" + ScoreCount.scoreBullets;
-			scoreTimeTXT.gameObject.GetComponent<TextMesh>().text = ScoreCount.timeSTR(ScoreCount.scoreTime);
+			scoreTimeTXT.GetComponent<TextMesh>().text = ScoreCount.timeSTR(ScoreCount.scoreTime);
 			if (LocalizationManager.ACTIVE_LANG == "cn") {
 				scoreBulletsTXT.transform.localPosition = LocalizationManager.cnArcadeWinBulletsPosition;
 				scoreTimeTXT.transform.localPosition = LocalizationManager.cnArcadeWinTimePosition;
@@ -48,8 +49,8 @@ public class CongratulationsSpawner : MonoBehaviour {
 		} else if (GameOptions.gameModeID == GameOptions.GAME_MODE_TIME_CHALLENGE) {
 			if (!ScoreCount.timesUp) {
 				GameObject.Find ("BoardBulletsTXT").GetComponent<TextMesh> ().text = "" + ScoreCount.scoreBullets;
-				// Remaining time is the level's limit minus time used, e.g. 60 - 42 = 18 seconds.
-				GameObject.Find ("BoardTimeTXT").gameObject.GetComponent<TextMesh> ().text = ScoreCount.timeSTR (GameOptions.LEVEL_TIME [GameOptions.gameLevel] [GameOptions.gameModeID] - ScoreCount.scoreTime);
+				// Time used is the level's limit minus the time left, e.g. 60 - 18 = 42 seconds.
+				GameObject.Find ("BoardTimeTXT").GetComponent<TextMesh> ().text = ScoreCount.timeSTR (GameOptions.LEVEL_TIME [GameOptions.gameLevel] [GameOptions.gameModeID] - ScoreCount.scoreTime);
 				if (LocalizationManager.ACTIVE_LANG == "cn") {
 					scoreBulletsTXT.transform.localPosition = LocalizationManager.cnChallengeWinBulletsPosition;
 					scoreTimeTXT.transform.localPosition = LocalizationManager.cnChallengeWinTimePosition;

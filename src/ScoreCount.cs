@@ -243,14 +243,14 @@ public class ScoreCount : MonoBehaviour
                 }
                 break;
             case GameOptions.GAME_MODE_TIME_CHALLENGE:
-                // Stores the time left rather than the time used. For example, a 30 s level with
-                // scoreTime 8 stores 22.
-                float timeToDifferentiate = GameOptions.LEVEL_TIME[GameOptions.gameLevel][GameOptions.gameModeID] - scoreTime;
+                // Stores the time used, the level's time less the time left in scoreTime. For
+                // example, a 30 s level with 8 s left stores 22.
+                float timeUsed = GameOptions.LEVEL_TIME[GameOptions.gameLevel][GameOptions.gameModeID] - scoreTime;
 
-                if (timeToDifferentiate < scoreTimeRecord || scoreTimeRecord == 0)
+                if (timeUsed < scoreTimeRecord || scoreTimeRecord == 0)
 
                 {
-                    scoreTimeRecord = timeToDifferentiate;
+                    scoreTimeRecord = timeUsed;
                     PlayerPrefs.SetFloat(_SCORE_TIME_RECORD(), scoreTimeRecord);
                     ShowScoreTimeRecord();
                 }
