@@ -25,7 +25,7 @@ public class Const : MonoBehaviour {
   public static string GUN_CASE_SHOTGUN = "CaseShotGun";
   public static string GUN_CASE_SNIPER_RIFLE = "CaseSniperRifle";
 
-  // 值为空占位
+  // The empty values are placeholders.
   public static string[] GUN_CASES = new string[] {
     "",
     GUN_CASE_RIFLE,
